@@ -80,11 +80,11 @@ namespace Welririx.Billing {
             var account = CompList.GetByID(m_Account) as IAccount;
             if (account != null) {
                 account.AccountKey = iAccountKey;
-                // The Result of LoadByKey is not collected here, so the window opens even if the
-                // account fails to load.
-                account.LoadByKey();
-                // Width 622 by height 420, titled "Add Log".
-                rslt_InitView += OpenModalWindow(PageUrl, 622, 420, "Add Log");
+                rslt_InitView += account.LoadByKey();
+                if (rslt_InitView.IsSuccess) {
+                    // Width 622 by height 420, titled "Add Log".
+                    rslt_InitView += OpenModalWindow(PageUrl, 622, 420, "Add Log");
+                }
             } else {
                 rslt_InitView += new Result(this, (int) ResultCodesApplet.NULLComponentInCompList,
                                             ResultSeverity.Error,
