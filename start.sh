@@ -9,13 +9,11 @@ pid $DIR/nginx.pid;
 error_log stderr;
 events {}
 http {
-    access_log off;
     server {
         listen 127.0.0.1:$PORT;
         location / {
             include /etc/nginx/fastcgi_params;
             fastcgi_param SCRIPT_FILENAME $SITE\$fastcgi_script_name;
-            fastcgi_param PATH_INFO "";
             fastcgi_index Default.aspx;
             fastcgi_pass 127.0.0.1:$((PORT + 1));
         }

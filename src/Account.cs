@@ -5,9 +5,6 @@ namespace Welririx.Billing {
         int AccountKey { get; set; }
     }
 
-    /// <summary>
-    ///     An account, one row of the Account table.
-    /// </summary>
     public class Account : BusinessComponent, IAccount {
         public int AccountKey { get; set; }
 

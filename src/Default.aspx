@@ -13,8 +13,7 @@
         lblResult.Text = HttpUtility.HtmlEncode(applet.Initialize() + applet.InitView(int.Parse(tbLogKey.Text)));
     }
 
-    protected override void OnPreRender(EventArgs e) {
-        base.OnPreRender(e);
+    void Page_PreRender(object sender, EventArgs e) {
         gvLogs.DataSource = DataStore.Table("Log");
         gvLogs.DataBind();
     }

@@ -9,9 +9,6 @@ namespace Welririx.Billing {
         int LogKey { get; set; }
     }
 
-    /// <summary>
-    ///     A log of an account, one row of the Log table.
-    /// </summary>
     public class Log : BusinessComponent, ILog, ILogBase {
         public int LogKey { get; set; }
         public IBusinessComponent Account { get; set; }

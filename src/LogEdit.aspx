@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="w" Namespace="Welririx.UI.Web.Controls" Assembly="Welririx" %>
 <!DOCTYPE html>
 <html>
-<head runat="server"><title>Log</title></head>
+<head runat="server" />
 <body>
 <form runat="server">
     <w:GroupArea ID="gaEditPayment" runat="server" GroupingText="Log">

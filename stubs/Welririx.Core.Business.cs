@@ -26,14 +26,7 @@ namespace Welririx.Core.Business {
         protected virtual void Write(DataRow row) {}
 
         public Result LoadByKey() {
-            return Run(table => {
-                var row = table.Rows.Find(Key);
-                if (row == null) {
-                    return NotFound();
-                }
-                Read(row);
-                return Result.Success;
-            });
+            return Run(table => Found(table, Read));
         }
 
         public Result Add() {
@@ -47,14 +40,7 @@ namespace Welririx.Core.Business {
         }
 
         public Result Update() {
-            return Run(table => {
-                var row = table.Rows.Find(Key);
-                if (row == null) {
-                    return NotFound();
-                }
-                Write(row);
-                return Result.Success;
-            });
+            return Run(table => Found(table, Write));
         }
 
         public Result BeginTransaction(string name) {
@@ -66,7 +52,7 @@ namespace Welririx.Core.Business {
         }
 
         public Result CommitTransaction(string name) {
-            return EndTransaction(name, DataStore.Save);
+            return EndTransaction(name, () => {});
         }
 
         public Result RollBackTransaction(string name) {
@@ -99,8 +85,13 @@ namespace Welririx.Core.Business {
             }
         }
 
-        private Result NotFound() {
-            return Error(string.Format(Messages.NotFound, GetType().Name, Key));
+        private Result Found(DataTable table, Action<DataRow> step) {
+            var row = table.Rows.Find(Key);
+            if (row == null) {
+                return Error(string.Format(Messages.NotFound, GetType().Name, Key));
+            }
+            step(row);
+            return Result.Success;
         }
 
         private Result Error(string message) {

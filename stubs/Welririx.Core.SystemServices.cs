@@ -4,6 +4,7 @@ using System.Web.Hosting;
 
 namespace Welririx.Core.SystemServices {
     public static class DataStore {
+        /// <summary>Held by the callers of Save and RejectChanges.</summary>
         public static readonly object Lock = new object();
         private static DataSet m_DataSet;
 
@@ -22,19 +23,14 @@ namespace Welririx.Core.SystemServices {
         }
 
         public static void Save() {
-            lock (Lock) {
-                if (!m_DataSet.HasChanges()) {
-                    return;
-                }
+            if (m_DataSet.HasChanges()) {
                 m_DataSet.AcceptChanges();
                 m_DataSet.WriteXml(FilePath, XmlWriteMode.WriteSchema);
             }
         }
 
         public static void RejectChanges() {
-            lock (Lock) {
-                m_DataSet.RejectChanges();
-            }
+            m_DataSet.RejectChanges();
         }
     }
 }

@@ -1,18 +1,19 @@
 // Stands in for the Welririx framework: the Result that every step returns.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Welririx.Core {
     public enum ResultSeverity { Success, Error }
 
     public class Result {
-        private readonly List<KeyValuePair<ResultSeverity, string>> m_Messages = new List<KeyValuePair<ResultSeverity, string>>();
+        private readonly List<string> m_Messages = new List<string>();
+        private bool m_Failed;
 
         private Result() {}
 
         public Result(object source, int code, ResultSeverity severity, string message) {
-            m_Messages.Add(new KeyValuePair<ResultSeverity, string>(severity, message));
+            m_Messages.Add(message);
+            m_Failed = severity == ResultSeverity.Error;
         }
 
         public static Result Success {
@@ -20,18 +21,18 @@ namespace Welririx.Core {
         }
 
         public bool IsSuccess {
-            get { return m_Messages.All(m => m.Key != ResultSeverity.Error); }
+            get { return !m_Failed; }
         }
 
         public static Result operator +(Result left, Result right) {
-            var rslt_Sum = new Result();
+            var rslt_Sum = new Result { m_Failed = left.m_Failed || right.m_Failed };
             rslt_Sum.m_Messages.AddRange(left.m_Messages);
             rslt_Sum.m_Messages.AddRange(right.m_Messages);
             return rslt_Sum;
         }
 
         public override string ToString() {
-            return string.Join(Environment.NewLine, m_Messages.Select(m => m.Value));
+            return string.Join(Environment.NewLine, m_Messages);
         }
     }
 }

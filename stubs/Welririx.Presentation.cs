@@ -48,7 +48,6 @@ namespace Welririx.Presentation {
             return Result.Success;
         }
 
-        /// <summary>Writes the boxes into their components only when every box is filled in and valid.</summary>
         protected bool ValidatePageControls() {
             var values = new Dictionary<EditBox, object>();
             var boxes = BoundBoxes(m_Page).Where(b => !b.ReadOnly).ToList();

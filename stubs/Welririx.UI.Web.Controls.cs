@@ -7,7 +7,6 @@ using Welririx.Core;
 using Welririx.Presentation;
 
 namespace Welririx.UI.Web.Controls {
-    /// <summary>Hands itself to the session's open applet and shows the Result of its last step.</summary>
     public class Page : System.Web.UI.Page {
         private ChildVisualApplet m_Applet;
         private Result m_Result;
@@ -52,7 +51,6 @@ namespace Welririx.UI.Web.Controls {
         }
     }
 
-    /// <summary>Runs the applet method that a button's CommandName names.</summary>
     public class NavigationBar : Panel {
         protected override bool OnBubbleEvent(object source, EventArgs args) {
             var command = args as CommandEventArgs;

@@ -16,7 +16,6 @@ namespace Welririx.UI {
             get { return User.Current; }
         }
 
-        /// <summary>Creates the component whose class has the moniker as its full name.</summary>
         protected IBusinessComponent NewComponent(string moniker, User user) {
             foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies()) {
                 var type = assembly.GetType(moniker);
