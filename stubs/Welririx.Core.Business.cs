@@ -52,7 +52,7 @@ namespace Welririx.Core.Business {
         }
 
         public Result CommitTransaction(string name) {
-            return EndTransaction(name, () => {});
+            return EndTransaction(name, DataStore.Save);
         }
 
         public Result RollBackTransaction(string name) {
