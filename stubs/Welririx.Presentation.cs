@@ -49,27 +49,26 @@ namespace Welririx.Presentation {
         }
 
         protected bool ValidatePageControls() {
-            var values = new Dictionary<EditBox, object>();
+            var writes = new List<Action>();
             var boxes = BoundBoxes(m_Page).Where(b => !b.ReadOnly).ToList();
             foreach (var box in boxes) {
-                var property = CompList.GetByID(box.Component).GetType().GetProperty(box.Property);
+                var component = CompList.GetByID(box.Component);
+                var property = component.GetType().GetProperty(box.Property);
                 if (box.Text.Trim().Length == 0) {
                     box.Message = string.Format(Messages.MustBeFilled, box.Property);
                     continue;
                 }
                 try {
-                    values[box] = Convert.ChangeType(box.Text, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType);
+                    var value = Convert.ChangeType(box.Text, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType);
+                    writes.Add(() => property.SetValue(component, value));
                 } catch (FormatException) {
                     box.Message = string.Format(Messages.NotValid, box.Property);
                 }
             }
-            if (values.Count < boxes.Count) {
+            if (writes.Count < boxes.Count) {
                 return false;
             }
-            foreach (var pair in values) {
-                var component = CompList.GetByID(pair.Key.Component);
-                component.GetType().GetProperty(pair.Key.Property).SetValue(component, pair.Value);
-            }
+            writes.ForEach(write => write());
             return true;
         }
 

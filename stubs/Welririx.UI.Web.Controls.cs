@@ -31,8 +31,9 @@ namespace Welririx.UI.Web.Controls {
         }
 
         protected override void Render(HtmlTextWriter writer) {
-            if (m_Result != null && m_Result.ToString().Length > 0) {
-                writer.Write("<pre class=\"result\">{0}</pre>", HttpUtility.HtmlEncode(m_Result.ToString()));
+            var messages = Convert.ToString(m_Result);
+            if (messages.Length > 0) {
+                writer.Write("<pre class=\"result\">{0}</pre>", HttpUtility.HtmlEncode(messages));
             }
             base.Render(writer);
         }
