@@ -152,10 +152,10 @@ namespace Welririx.Billing {
         }
 
         public Result OnCloseCancel() {
-            var rslt_OnClickEditLogSave = Result.Success;
+            var rslt_OnCloseCancel = Result.Success;
             // Closes with the tag "Cancel" rather than "Refresh".
-            rslt_OnClickEditLogSave += CloseModalView(true, "Cancel");
-            return rslt_OnClickEditLogSave;
+            rslt_OnCloseCancel += CloseModalView(true, "Cancel");
+            return rslt_OnCloseCancel;
         }
 
         private Result SetControlsOnLoad() {
