@@ -108,16 +108,16 @@ namespace Welririx.Billing {
                 if (log != null) {
                     // The same name is passed to begin, commit and rollback so each call refers to
                     // one transaction.
-                    const string strRollBackTrans = "UpdateLog";
-                    rslt_OnClickEditLogSave += log.BeginTransaction(strRollBackTrans);
+                    const string strTransactionName = "UpdateLog";
+                    rslt_OnClickEditLogSave += log.BeginTransaction(strTransactionName);
                     if (rslt_OnClickEditLogSave.IsSuccess) {
                         // The update runs only if the transaction started; on failure it is rolled
                         // back, and the failed Result still stops the window from closing.
                         rslt_OnClickEditLogSave += log.Update();
                         if (rslt_OnClickEditLogSave.IsSuccess) {
-                            rslt_OnClickEditLogSave += log.CommitTransaction(strRollBackTrans);
+                            rslt_OnClickEditLogSave += log.CommitTransaction(strTransactionName);
                         } else {
-                            rslt_OnClickEditLogSave += log.RollBackTransaction(strRollBackTrans);
+                            rslt_OnClickEditLogSave += log.RollBackTransaction(strTransactionName);
                         }
                     }
                 } else {
